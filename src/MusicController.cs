@@ -29,8 +29,8 @@ public class MusicController : MonoBehaviour
 
     public void PlaySound(int SoundNumber)
     {
-        // The volume is reapplied on each call, so a SetVolume change reaches sound effects the
-        // next time they play.
+        // The volume is reapplied on each call, so a change of the sound level reaches sound
+        // effects the next time they play.
         sounds[SoundNumber].volume = Volume;
         sounds[SoundNumber].Play();
     }
@@ -44,6 +44,5 @@ public class MusicController : MonoBehaviour
     public void SetVolume(float Volume)
     {
         Music.volume = Volume;
-        this.Volume = Volume;
     }
 }

@@ -118,6 +118,7 @@ public class TextController : MonoBehaviour
 
         CurrentWord.text = NextWord.Spelling;
         SpeakScript.Instance.Speak(NextWord.Pronunciation);
+        ColorSetter.SetColor(NextWord.Difficulty);
     }
 
     public void RepeatWord()
