@@ -156,7 +156,7 @@ public static class Scenes
         return Sound;
     }
 
-    static Word Entry(string Spelling, int Difficulty) =>
+    public static Word Entry(string Spelling, int Difficulty) =>
         new Word { Spelling = Spelling, Pronunciation = new AudioClip(Spelling), Difficulty = Difficulty };
 
     static T Make<T>(string Name) where T : Component, new() => new GameObject(Name).AddComponent<T>();

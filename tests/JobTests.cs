@@ -43,7 +43,7 @@ public class JobTests
     [Fact]
     public void IntroFilmStartsTheGame()
     {
-        TextController Text = Play.Game(Play.Entry("Cat", 1));
+        TextController Text = Play.Game(Scenes.Entry("Cat", 1));
         string Output = Play.Output();
         Assert.True(Output.IndexOf("[Entrance] plays") < Output.IndexOf("[Static] plays"));
         Assert.True(Output.IndexOf("[Static] plays") < Output.IndexOf("[sound] Cat 90%"));
@@ -57,7 +57,7 @@ public class JobTests
     [Fact]
     public void TypingEditsAtTheCaret()
     {
-        TextController Text = Play.Game(Play.Entry("Cat", 1));
+        TextController Text = Play.Game(Scenes.Entry("Cat", 1));
         TypeScript Typing = Play.Find<TypeScript>();
         Play.Enter("ca<left>x<right><backspace>");
         Assert.Equal("Cx", Text.CurrentAttempt.text);
@@ -75,7 +75,7 @@ public class JobTests
     [Fact]
     public void AnswersAreCheckedAndTheWordsRunOut()
     {
-        TextController Text = Play.Game(Play.Entry("Cat", 1));
+        TextController Text = Play.Game(Scenes.Entry("Cat", 1));
         Play.Output();
         Play.Enter("dog");
         string Output = Play.Output();
@@ -96,7 +96,7 @@ public class JobTests
     [Fact]
     public void HeartsGoUntilGameOver()
     {
-        TextController Text = Play.Game(Play.Entry("Cat", 1));
+        TextController Text = Play.Game(Scenes.Entry("Cat", 1));
         HealthController Health = Play.Find<HealthController>();
         Play.Enter("x");
         Assert.False(Health.Heart3.GetBool("IsEnabled"));
@@ -119,7 +119,7 @@ public class JobTests
     [Fact]
     public void DifficultyThreeHealsAndAddsAHundred()
     {
-        TextController Text = Play.Game(Play.Entry("Cthulhu", 3), Play.Entry("Cthulhu", 3));
+        TextController Text = Play.Game(Scenes.Entry("Cthulhu", 3), Scenes.Entry("Cthulhu", 3));
         HealthController Health = Play.Find<HealthController>();
         Play.Enter("x");
         Play.Output();
@@ -136,7 +136,7 @@ public class JobTests
     {
         foreach ((int Saved, int Expected) in new[] { (50, 65), (100, 100) })
         {
-            Play.Game(Play.Entry("Cat", 1), Play.Entry("Cat", 1));
+            Play.Game(Scenes.Entry("Cat", 1), Scenes.Entry("Cat", 1));
             PlayerPrefs.SetInt("HighScore", Saved);
             Play.Enter("cat");
             for (int i = 0; i < 3; i++) Play.Enter("x");
@@ -243,7 +243,7 @@ public class JobTests
     [Fact]
     public void WordsAreSpokenAtTheSoundLevel()
     {
-        Play.Game(Play.Entry("Cat", 1));
+        Play.Game(Scenes.Entry("Cat", 1));
         Play.Enter("<sound 0.5>");
         Play.Output();
         Play.Enter(" <left>");
@@ -269,14 +269,14 @@ public class JobTests
     [Fact]
     public void ParticlesTakeTheWordsColour()
     {
-        TextController Text = Play.Game(Play.Entry("Shadow", 2));
+        TextController Text = Play.Game(Scenes.Entry("Shadow", 2));
         Assert.Equal(Color.yellow, Text.ColorSetter.Particle.main.startColor.color);
     }
 
     [Fact]
     public void ParticlesRenderOnTheImage()
     {
-        Play.Game(Play.Entry("Cat", 1));
+        Play.Game(Scenes.Entry("Cat", 1));
         RenderTexture Texture = Play.Find<Camera>().targetTexture;
         Assert.Same(Texture, Play.Find<RawImage>().texture);
         Assert.Equal((256, 256), (Texture.width, Texture.height));
@@ -298,7 +298,7 @@ public class JobTests
     [Fact]
     public void PriestScreamsWhenHeAttacks()
     {
-        Play.Game(Play.Entry("Cat", 1));
+        Play.Game(Scenes.Entry("Cat", 1));
         Play.Output();
         Play.Enter("x");
         Assert.Matches(@"\[Priest\] Attack\s+\[sound\] Sound2 90%\s+\[Cultist\] Hit", Play.Output());
@@ -307,7 +307,7 @@ public class JobTests
     [Fact]
     public void ScoreFollowsDifficultyStreakAndPenalty()
     {
-        TextController Text = Play.Game(Play.Entry("Shadow", 2), Play.Entry("Shadow", 2), Play.Entry("Shadow", 2));
+        TextController Text = Play.Game(Scenes.Entry("Shadow", 2), Scenes.Entry("Shadow", 2), Scenes.Entry("Shadow", 2));
         Play.Enter("shadow");
         Assert.Equal(400, Text.Score);
         Play.Enter("shadow");
@@ -321,11 +321,11 @@ public class JobTests
     [Fact]
     public void WordPickFallsBack()
     {
-        TextController Text = Play.Game(Play.Entry("Cthulhu", 3), Play.Entry("Cthulhu", 3));
+        TextController Text = Play.Game(Scenes.Entry("Cthulhu", 3), Scenes.Entry("Cthulhu", 3));
         Play.Output();
         Assert.Equal(3, Text.WordOfDifficulty(1).Difficulty);
         Assert.Matches(@"Difficulty 1 to pick!\s+Warning: No Words of Difficulty 2", Play.Output());
-        Text = Play.Game(Play.Entry("Cat", 1), Play.Entry("Cat", 1));
+        Text = Play.Game(Scenes.Entry("Cat", 1), Scenes.Entry("Cat", 1));
         Play.Output();
         Assert.Equal(1, Text.WordOfDifficulty(3).Difficulty);
         Assert.Contains("No Words of Difficulty 3 to pick!", Play.Output());
@@ -334,7 +334,7 @@ public class JobTests
     [Fact]
     public void CaretClampsAndCapitalises()
     {
-        TextController Text = Play.Game(Play.Entry("Cat", 1));
+        TextController Text = Play.Game(Scenes.Entry("Cat", 1));
         Play.Enter("ab<left><left><left><backspace>");
         Assert.Equal("Ab", Text.CurrentAttempt.text);
         Play.Enter("x<right><right><right>c<left>");

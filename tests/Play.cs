@@ -43,9 +43,6 @@ static class Play
 
     public static Component Named(string Name) => Host.Find<Component>().Find(Part => Part.gameObject.name == Name);
 
-    public static Word Entry(string Spelling, int Difficulty) =>
-        new Word { Spelling = Spelling, Pronunciation = new AudioClip(Spelling), Difficulty = Difficulty };
-
     // What the player saw and heard since the last call.
     public static string Output()
     {
