@@ -160,6 +160,7 @@ public class TypeScript : MonoBehaviour
 
             //Get closest index
             index = System.Array.IndexOf(distanceToMousePositionArray, distanceToMousePositionArray.Min());
+            LetterPosition = index - DisplayText.text.Length;
 
             //Should not go out of range
             if (index != 0)

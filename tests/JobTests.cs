@@ -64,6 +64,8 @@ public class JobTests
         Assert.Equal(2 * TextMeshProUGUI.advance, Typing.BlinkThing.position.x);
         Play.Enter("<click 0>");
         Assert.Equal(0, Typing.BlinkThing.position.x);
+        Play.Enter("<click 1>a<left>");
+        Assert.Equal("Cax", Text.CurrentAttempt.text);
         Play.Output();
         Play.Enter("<esc>");
         Assert.True(Typing.Settings.anSettings.GetBool("IsPaused"));
