@@ -14,7 +14,7 @@ public class CanvasResizer : MonoBehaviour
         // Scales only the Y axis so a 16:9 layout fits other aspect ratios; on a 16:9 screen the
         // scale is 1.
         float IntendedAspect = 16f / 9f;
-        float Currentaspect = (float)Screen.width / (float)Screen.height;
+        float Currentaspect = (float)Screen.width / Screen.height;
         // Example: on a 4:3 screen, (16/9)/(4/3) = 1.33, so the canvas is stretched vertically.
         float Realaspect = IntendedAspect / Currentaspect;
         gameObject.transform.localScale = new Vector2(1, Realaspect);
@@ -23,7 +23,7 @@ public class CanvasResizer : MonoBehaviour
     void ImageResize()
     {
         float IntendedAspect = 16f / 9f;
-        float Currentaspect = (float)Screen.width / (float)Screen.height;
+        float Currentaspect = (float)Screen.width / Screen.height;
         // Inverse of the canvas ratio, so an image under a scaled canvas can cancel that stretch.
         float Realaspect = Currentaspect / IntendedAspect;
         gameObject.transform.localScale = new Vector2(1, Realaspect);
