@@ -166,9 +166,9 @@ public class TypeScript : MonoBehaviour
             if (index != 0)
             {
                 //Get character previous position and move the blinky blink thing there
-                Vector3 previousGameObjectPosition = DisplayText.textInfo.characterInfo[index - 1].bottomRight;
-                Vector3 previousGameObjectWorldPosition = DisplayText.transform.TransformPoint(previousGameObjectPosition);
-                BlinkThing.position = new Vector2(previousGameObjectWorldPosition.x, DisplayText.transform.position.y);
+                Vector3 previousCharacterPosition = DisplayText.textInfo.characterInfo[index - 1].bottomRight;
+                Vector3 previousCharacterWorldPosition = DisplayText.transform.TransformPoint(previousCharacterPosition);
+                BlinkThing.position = new Vector2(previousCharacterWorldPosition.x, DisplayText.transform.position.y);
             }
             else
             {
@@ -206,16 +206,16 @@ public class TypeScript : MonoBehaviour
         DisplayText.ForceMeshUpdate(); // Ensure that the text is updated before getting the character info
 
         // The index of the character to the left of the caret; -1 means the caret is at the start.
-        int CheckForNoText = DisplayText.text.Length + LetterPosition - 1;
+        int PreviousCharacterIndex = DisplayText.text.Length + LetterPosition - 1;
 
         // With no character before the caret, the fixed start position is used, since
         // characterInfo has no entry to measure from.
-        if (CheckForNoText != -1)
+        if (PreviousCharacterIndex != -1)
         {
             //Get character previous position and move the blinky blink thing there
-            Vector3 previousGameObjectPosition = DisplayText.textInfo.characterInfo[CheckForNoText].bottomRight;
-            Vector3 previousGameObjectWorldPosition = DisplayText.transform.TransformPoint(previousGameObjectPosition);
-            BlinkThing.position = new Vector2(previousGameObjectWorldPosition.x, DisplayText.transform.position.y);
+            Vector3 previousCharacterPosition = DisplayText.textInfo.characterInfo[PreviousCharacterIndex].bottomRight;
+            Vector3 previousCharacterWorldPosition = DisplayText.transform.TransformPoint(previousCharacterPosition);
+            BlinkThing.position = new Vector2(previousCharacterWorldPosition.x, DisplayText.transform.position.y);
         }
         else
         {
